@@ -1,0 +1,20 @@
+using UnityEngine;
+
+//resets rotation and position of camera in vr to default position. Default position is (0,0,0) and straight ahead towards z axis.
+public class CameraReset : MonoBehaviour {
+	
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (Input.GetKeyDown("tab")) {
+			transform.position = new Vector3(0, 0, 0);
+			Transform childPos = transform.GetChild(0);
+			transform.position = -childPos.position;
+			transform.rotation = Quaternion.Euler(0, 0, 0);
+		}
+	}
+}
