@@ -11,10 +11,10 @@ public class CameraReset : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (Input.GetKeyDown("tab")) {
+			transform.rotation = Quaternion.Euler(0, 0, 0);
 			transform.position = new Vector3(0, 0, 0);
 			Transform childPos = transform.GetChild(0);
 			transform.position = -childPos.position;
-			transform.rotation = Quaternion.Euler(0, 0, 0);
 		}
 	}
 }
