@@ -53,10 +53,12 @@ public class MirrorTests {
 	}
 
 	[Fact]
-	public void RotationFreezeHoldsTheViewWhileTheEyeFollowsTheHeadset() {
+	public void RotationFreezeHoldsTheViewWhileTheEyeFollowsTheHeadsetAndStaysOnUnfreeze() {
 		scene.Frame(0.1f, eye, still, "r");
 		scene.Frame(0.1f, moved, turned);
 		Near(still, scene.head.transform.eulerAngles);
+		Near(moved, scene.head.transform.position);
+		scene.Frame(0.1f, moved, turned, "r");
 		Near(moved, scene.head.transform.position);
 	}
 

@@ -50,9 +50,9 @@ public class ToggleTracking : MonoBehaviour {
 			else {
 				mainCamTrans = transform.GetChild(0);
 				headsetMotion = mainCamTrans.localPosition - mainCamTransPrevPosition;
-				headsetMotion.x = -headsetMotion.x;
-				headsetMotion.z = -headsetMotion.z;
 				if (flipped) {
+					headsetMotion.x = -headsetMotion.x;
+					headsetMotion.z = -headsetMotion.z;
 					transform.rotation = Quaternion.Euler(0, 180, 0);
 				}
 				else {
