@@ -57,10 +57,10 @@ public class GenerateStimuli : MonoBehaviour {
 
     //see if need to resize balls after red switched off
     if(changeBallSize){
-      float diff_camera_one = Vector3.Distance(userCamera.transform.position, red.transform.position);
+      float diff_camera_red = Vector3.Distance(userCamera.transform.position, red.transform.position);
       float diff_camera_blue_one = Vector3.Distance(userCamera.transform.position, blueOne.transform.position);
       float diff_camera_blue_two = Vector3.Distance(userCamera.transform.position, blueTwo.transform.position);
-      c = diff_camera_one*diameter;
+      c = diff_camera_red*diameter;
       float a = diff_camera_blue_one*diameter_one;
       float b = diff_camera_blue_two*diameter_two;
 
