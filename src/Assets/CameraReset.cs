@@ -13,8 +13,7 @@ public class CameraReset : MonoBehaviour {
 		if (Input.GetKeyDown("tab")) {
 			transform.rotation = Quaternion.Euler(0, 0, 0);
 			transform.position = new Vector3(0, 0, 0);
-			Transform childPos = transform.GetChild(0);
-			transform.position = -childPos.position;
+			transform.position = -transform.GetChild(0).position;
 		}
 	}
 }

@@ -80,8 +80,7 @@ public class ToggleTracking : MonoBehaviour {
 				headsetMotion.z = -headsetMotion.z;
 			}
 
-			Transform p = transform;
-			transform.rotation = lastChildRot * Quaternion.Inverse(mainCamTrans.rotation) * p.rotation;
+			transform.rotation = lastChildRot * Quaternion.Inverse(mainCamTrans.rotation) * transform.rotation;
 			transform.position += (lastChildPosForRot - mainCamTrans.position) + headsetMotion;
 			UnityEngine.Debug.Log(headsetMotion);
 		}
