@@ -50,11 +50,9 @@ public class VRMirror : MonoBehaviour {
       float userMirrorAngle;
       Vector3 userMirrorAxis;
       float turn = 180;
-      Vector3 other = Vector3.zero;
-      other.y = 1;
       userCamRot.ToAngleAxis(out userMirrorAngle, out userMirrorAxis);
       userMirrorAxis.z *=-1;
-      transform.rotation = Quaternion.AngleAxis(userMirrorAngle*-1, userMirrorAxis) * Quaternion.AngleAxis(turn, other);
+      transform.rotation = Quaternion.AngleAxis(userMirrorAngle*-1, userMirrorAxis) * Quaternion.AngleAxis(turn, Vector3.up);
 
     }
 

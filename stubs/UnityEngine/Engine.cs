@@ -63,7 +63,7 @@ public class Transform : Component {
 	}
 
 	public Vector3 eulerAngles => rotation.eulerAngles;
-	public Vector3 up => rotation * new Vector3(0, 1, 0);
+	public Vector3 up => rotation * Vector3.up;
 
 	public void Rotate(Vector3 axis, float angle, Space relativeTo) {
 		rotation = Quaternion.AngleAxis(angle, axis) * rotation;

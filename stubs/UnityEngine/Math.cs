@@ -11,6 +11,7 @@ public struct Vector3 {
 	public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
 	public static Vector3 zero => new Vector3(0, 0, 0);
+	public static Vector3 up => new Vector3(0, 1, 0);
 	internal N.Vector3 numerics => new N.Vector3(x, y, z);
 	internal static Vector3 From(N.Vector3 v) => new Vector3(v.X, v.Y, v.Z);
 
